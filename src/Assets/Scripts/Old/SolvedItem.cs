@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class SolvedItem : MonoBehaviour {
+        
+    public ProblemController.soloution mySoloution;
+}
