@@ -121,20 +121,23 @@ public class GameTests
 		level.problems[0].GetSolved(level.items[0]);
 		Run(0.1f);
 		worry = worrier.myWorrier.healthBar.currentHealth;
-		Run(1);
+		Vector3 panicked = worrier.transform.position;
+		Run(3);
 		Assert.False(Shown(worrier.myWorrier.speechBubble));
 		Assert.Equal(worry, worrier.myWorrier.healthBar.currentHealth);
+		Assert.True(Vector3.Distance(panicked, worrier.transform.position) > 1);
 	}
 
 	[Fact]
 	public void WorriersDieOfFullWorryAndTheLastDeathEndsTheGame()
 	{
 		Level level = Start();
-		while (!System.Array.Exists(level.worriers, w => w.isDead))
+		for (int frame = 0; frame < 1800 && !System.Array.Exists(level.worriers, w => w.isDead); frame++)
 		{
 			Engine.Frame(Dt);
 		}
 		Assert.False(Shown(level.endScreen));
+		Assert.Contains(level.worriers, w => w.isDead);
 		Run(60);
 		Assert.All(level.worriers, w => Assert.True(w.isDead && w.myWorrier.healthBar.currentHealth == 1));
 		Assert.True(Shown(level.endScreen));

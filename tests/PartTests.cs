@@ -61,12 +61,12 @@ public class PartTests
 		steady.individualMovementMagnitudes = new Vector3(3, 0, 0);
 		RotateScript wave = new GameObject("Wave").AddComponent<RotateScript>();
 		wave.rotationOn = wave.rotationSin = wave.movementOn = wave.movementSin = wave.yPingPong = true;
-		wave.movementTheta = new Vector3(0, 0.5f, 0);
+		wave.movementTheta = new Vector3(0, 1, 0);
 		Run(45);
 		Assert.Equal(135, steady.transform.localEulerAngles.y, 2);
 		Assert.Equal(4.5f, steady.transform.localPosition.x, 2);
 		Assert.Equal(Mathf.Sin(1.5f * Mathf.PI), wave.transform.localEulerAngles.y, 3);
-		Assert.Equal(Mathf.Abs(Mathf.Sin(0.75f * Mathf.PI)), wave.transform.localPosition.y, 3);
+		Assert.Equal(1, wave.transform.localPosition.y, 3);
 		Assert.Equal(1, wave.transform.localPosition.x, 3);
 	}
 
