@@ -96,11 +96,12 @@ public class GameTests
 	{
 		Level level = Start();
 		Worrier worrier = level.worriers[0];
-		for (int frame = 0; frame < 300 && !System.Array.Exists(level.targets, t => Vector3.Distance(t.transform.position, worrier.transform.position) < 0.5f); frame++)
+		bool atTarget() => System.Array.Exists(level.targets, t => Vector3.Distance(t.transform.position, worrier.transform.position) < 0.5f);
+		for (int frame = 0; frame < 300 && !atTarget(); frame++)
 		{
 			Engine.Frame(Dt);
 		}
-		Assert.Contains(level.targets, t => Vector3.Distance(t.transform.position, worrier.transform.position) < 0.5f);
+		Assert.True(atTarget());
 	}
 
 	[Fact]
