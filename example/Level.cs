@@ -11,7 +11,6 @@ public class Level
 	public CameraController cameraRig;
 	public ObjectHolder holder;
 	public PrettyCursorController cursor;
-	public Node[] targets;
 	public Problem[] problems;
 	public PickupableObject[] items;
 	public Worrier[] worriers = new Worrier[4];
@@ -93,7 +92,6 @@ public class Level
 		lounge.connectedNodes = new Node[] { hall };
 		nodes.movementNodes = new List<Node> { hall, east, west };
 		nodes.targetNodes = new List<Node> { kitchen, bathroom, lounge };
-		level.targets = nodes.targetNodes.ToArray();
 
 		ProblemController problemController = Make<ProblemController>("Problems", null);
 		problemController.timeBetweenProblems = 5;

@@ -95,13 +95,20 @@ public class GameTests
 	public void WorrierWalksTheGraphToATarget()
 	{
 		Level level = Start();
-		Worrier worrier = level.worriers[0];
-		bool atTarget() => System.Array.Exists(level.targets, t => Vector3.Distance(t.transform.position, worrier.transform.position) < 0.5f);
-		for (int frame = 0; frame < 300 && !atTarget(); frame++)
+		Worrier worrier = level.worriers[2];
+		Node target = worrier.currentTargetNode;
+		int reached = 0;
+		for (int frame = 0; frame < 600 && reached < 3; frame++)
 		{
 			Engine.Frame(Dt);
+			if (worrier.currentTargetNode != target)
+			{
+				Assert.True(Vector3.Distance(target.transform.position, worrier.transform.position) < 0.5f);
+				target = worrier.currentTargetNode;
+				reached++;
+			}
 		}
-		Assert.True(atTarget());
+		Assert.Equal(3, reached);
 	}
 
 	[Fact]

@@ -9,7 +9,7 @@ public class Node : MonoBehaviour {
 	public bool isActive;
 	public Problem myProblem;
 
-	//Spreads out from here a node a frame, until a path reaches the target
+	//Spreads out from here, in the same frame, until a path reaches the target
 	public IEnumerator PathFind(Worrier worrier, Node target, Node from, List<Node> path)
 	{
 		if (this == target)
@@ -17,7 +17,6 @@ public class Node : MonoBehaviour {
 			worrier.SetNewPath(path);
 			yield break;
 		}
-		yield return null;
 		foreach (Node connectedNode in connectedNodes)
 		{
 			if (connectedNode != from && !path.Contains(connectedNode))

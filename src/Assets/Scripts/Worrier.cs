@@ -65,6 +65,7 @@ public class Worrier : MonoBehaviour
         characterController = transform.GetComponent<CharacterController>();
         //Basic Setup
         currentTargetNode = closestNode;
+        isSearching = true;
         StartCoroutine(FindNewPath());
 
         myWorrier.SetHealth(0);
@@ -108,8 +109,9 @@ public class Worrier : MonoBehaviour
                                 transform.forward = Vector3.Slerp(transform.forward, Vector3.Normalize(targetVector - flatPosition), WorrierController.Instance.worrierTurnSpeed * Time.deltaTime);
                             }
                         }
-                        else
+                        else if (!isSearching && !isLooking)
                         {
+                            isSearching = true;
                             StartCoroutine(FindNewPath());
                         }
 
