@@ -10,9 +10,9 @@ public class GUIWorrier : MonoBehaviour
 	string currentWorryText;
 	public bool onOff = true;
 
-	public void NameMe(string nammmememe)
+	public void NameMe(string newName)
 	{
-		name.leadText.text = nammmememe;
+		name.leadText.text = newName;
 	}
 	
 	// Update is called once per frame
