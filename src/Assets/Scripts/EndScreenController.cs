@@ -12,44 +12,44 @@ public class EndScreenController : MonoBehaviour {
 	// Use this for initialization
 	void Start () 
 	{
-		float charAText = GameController.instance.aHealth;
-		if (charAText >= 1)
+		float charAHealth = GameController.instance.aHealth;
+		if (charAHealth >= 1)
 		{
 			charA.text = "DECEASED";
 		}
 		else 
 		{
-			charA.text = charAText * therapyMultiplier + " years of therapy.";
+			charA.text = charAHealth * therapyMultiplier + " years of therapy.";
 		}
 
-		float charBText = GameController.instance.bHealth;
-		if (charBText >= 1)
+		float charBHealth = GameController.instance.bHealth;
+		if (charBHealth >= 1)
 		{
 			charB.text = "DECEASED";
 		}
 		else 
 		{
-			charB.text = charBText * therapyMultiplier + " years of therapy.";
+			charB.text = charBHealth * therapyMultiplier + " years of therapy.";
 		}
 
-		float charCText = GameController.instance.cHealth;
-		if (charCText >= 1)
+		float charCHealth = GameController.instance.cHealth;
+		if (charCHealth >= 1)
 		{
 			charC.text = "DECEASED";
 		}
 		else 
 		{
-			charC.text = charCText * therapyMultiplier + " years of therapy.";
+			charC.text = charCHealth * therapyMultiplier + " years of therapy.";
 		}
 		
-		float charDText = GameController.instance.dHealth;
-		if (charDText >= 1)
+		float charDHealth = GameController.instance.dHealth;
+		if (charDHealth >= 1)
 		{
 			charD.text = "DECEASED";
 		}
 		else 
 		{
-			charD.text = charDText * therapyMultiplier + " years of therapy.";
+			charD.text = charDHealth * therapyMultiplier + " years of therapy.";
 		}
 	}
 	
