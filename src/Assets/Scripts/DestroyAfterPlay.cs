@@ -7,7 +7,7 @@ public class DestroyAfterPlay : MonoBehaviour {
 	// Use this for initialization
 	void Start () 
 	{
-		myParts = (gameObject.GetComponent<ParticleSystem>() as ParticleSystem);
+		myParts = gameObject.GetComponent<ParticleSystem>();
 	}
 	// Update is called once per frame
 	void Update () 

@@ -34,11 +34,10 @@ public class ObjectHolder : MonoBehaviour {
 	void Update () 
 	{
 		Vector3 mousePos = Vector3.zero;
-		mousePos.x = (float)Input.mousePosition.x;
-		mousePos.y = (float)Input.mousePosition.y;
+		mousePos.x = Input.mousePosition.x;
+		mousePos.y = Input.mousePosition.y;
 		Ray mouseRay = mainCam.ScreenPointToRay(mousePos);
 		RaycastHit hit;
-		hit = new RaycastHit();
 		Physics.Raycast(mouseRay,out hit);
 		myCursor.transform.position = mousePos;
 
